@@ -1,5 +1,6 @@
 using System;
 using Autofac;
+using Awesome.Iiko.ViewSession;
 using Resto.Front.Api;
 using Plugin.Extension.Contexts;
 using Plugin.Extension.Registrations;
@@ -25,6 +26,9 @@ namespace Plugin.Test
             builder.AddMvvmModels(currentAssembly);
             builder.AddMvvmViewModels(currentAssembly);
             builder.AddMvvmViews(currentAssembly);
+
+            // The session that EntryPoint started with ViewSession.Initialize.
+            builder.RegisterInstance(Awesome.Iiko.ViewSession.ViewSession.Current).As<IViewSession>();
         }
 
         [STAThread]

@@ -64,6 +64,9 @@ namespace Plugin.Extension.Contexts
                                 .WriteTo
                                 .IikoSink()
                                 .CreateLogger();
+
+            // The same logger serves Serilog's static Log, which EntryPoint writes to and flushes.
+            Log.Logger = logger;
             return logger;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using Autofac;
+using Autofac.Core;
 using Awesome.Iiko.Pos.Interfaces;
 using Awesome.Iiko.ViewSession;
 using Resto.Front.Api;
@@ -23,7 +24,23 @@ namespace Plugin.Test
         /// </summary>
         public static ILog IikoLogger => PluginContext.Container.Resolve<ILog>();
 
-        public static ICredentials Credentials => PluginContext.Container.Resolve<ICredentials>();
+        /// <summary>
+        /// Null when signing in with the configured PIN fails; the registration has logged the error.
+        /// </summary>
+        public static ICredentials Credentials
+        {
+            get
+            {
+                try
+                {
+                    return PluginContext.Container.Resolve<ICredentials>();
+                }
+                catch (DependencyResolutionException)
+                {
+                    return null;
+                }
+            }
+        }
 
         public static IServiceProvider Services => PluginContext.Container.Resolve<IServiceProvider>();
 

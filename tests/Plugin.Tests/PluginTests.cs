@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Authentication;
 using Autofac;
-using Autofac.Core;
 using Awesome.Iiko.ViewSession.Base;
 using Plugin.Extension;
 using Plugin.Extension.Contexts;
@@ -94,12 +93,13 @@ namespace Plugin.Tests
         }
 
         [Fact]
-        public void Credentials_ForAnUnknownPin_AreLoggedAndFail()
+        public void Credentials_ForAnUnknownPin_AreLoggedAndNull()
         {
             var host = new HostProgram("other");
             using (var container = Build(b => b.AddLogger(), b => b.AddIiko()))
             {
-                Assert.Throws<DependencyResolutionException>(() => container.Resolve<ICredentials>());
+                Test.PluginContext.Container = container;
+                Assert.Null(Test.PluginContext.Credentials);
                 var entry = Assert.Single(host.Log.Entries);
                 Assert.Equal(("ERROR", "Не найден пользователь с указанным пином."), (entry.Level, entry.Message));
                 Assert.IsType<AuthenticationException>(entry.Exception);

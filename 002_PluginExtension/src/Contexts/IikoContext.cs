@@ -43,7 +43,7 @@ namespace Plugin.Extension.Contexts
                    .As<INotificationService>();
 
             // Signs in with the configured PIN on each resolution; on failure the error is logged
-            // and null is returned instead of credentials.
+            // and null is returned, which Autofac rejects with a DependencyResolutionException.
             builder.Register(context =>
             {
                 try

@@ -17,14 +17,15 @@ namespace Plugin.Extension.Registrations
             container.ComponentRegistry.Registrations
                 .Where(r => typeof(IPaymentProcessor).IsAssignableFrom(r.Activator.LimitType))
                 .Select(r => r.Activator.LimitType)
-                .Select(t => container.Resolve(t) as IPaymentProcessor)
                 .ToList()
-                .ForEach(processor =>
+                .ForEach(type =>
                 {
                     var logger = container.Resolve<ILogger>();
+                    IPaymentProcessor processor = null;
 
                     try
                     {
+                        processor = container.Resolve(type) as IPaymentProcessor;
                         // A license restriction is logged at Information, since it is expected
                         // when the module is not licensed; any other failure is logged as an
                         // error.

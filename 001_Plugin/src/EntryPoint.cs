@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Autofac;
+using Plugin.Extension;
 using Plugin.Extension.Contexts;
 using Plugin.Extension.MarkupExtensions;
 using Resto.Front.Api;
@@ -35,7 +36,7 @@ namespace Plugin
 
                 // Goes through Serilog, so it is only written once AddLogger has configured it.
                 Serilog.Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
-                    "iiko-sdk-v7", "0.1.115", "official");
+                    Consts.ProjectName, Consts.ReleaseVersion, Consts.ReleaseType);
             }
             catch (Exception e)
             {

@@ -160,7 +160,7 @@ namespace Plugin.Tests
                 Test.PluginContext.Container = container;
                 var subscriptions = new Stack<IDisposable>();
 
-                DeliveryExamples.CatchingTransferDeliveryDrderToTimeToCookStatus(subscriptions);
+                DeliveryExamples.CatchingTransferDeliveryOrderToTimeToCookStatus(subscriptions);
                 Assert.True(host.Notifications.IsDeliveryOrderChangedObserved);
                 host.Notifications.ChangeDeliveryOrder(null);
                 Assert.Single(subscriptions).Dispose();

@@ -14,7 +14,7 @@ namespace Plugin.Test.TestCases.Examples
         /// The subscription is pushed onto the caller's stack so the caller can dispose it later,
         /// for example at plugin stop.
         /// </summary>
-        public static void CatchingTransferDeliveryDrderToTimeToCookStatus(Stack<IDisposable> subscriptions)
+        public static void CatchingTransferDeliveryOrderToTimeToCookStatus(Stack<IDisposable> subscriptions)
         {
             // Only the changed order entity is passed on; the handler currently does nothing with
             // it.
